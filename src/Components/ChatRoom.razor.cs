@@ -2,7 +2,6 @@ using System;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using GrpcService;
 using Grpc.Net.Client;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -30,7 +29,7 @@ namespace Sandal.WASM.Components
         /// <summary>
         /// Static, so every chat panel in the app shares one gRPC-Web channel and client.
         /// </summary>
-        static readonly GrpcChannel channel = GrpcChannel.ForAddress("https://chat-api.example",
+        static readonly GrpcChannel channel = GrpcChannel.ForAddress(Constants.GrpcSettings.GrpcAddress,
             new GrpcChannelOptions { HttpHandler = new GrpcWebHandler(new HttpClientHandler()) });
 
         static readonly SandalgRpc.SandalgRpcClient _client = new SandalgRpc.SandalgRpcClient(channel);

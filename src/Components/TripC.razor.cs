@@ -30,7 +30,7 @@ namespace Sandal.WASM.Components
         /// The channel and client are static, so every instance of this component shares one
         /// connection.
         /// </summary>
-        private static readonly GrpcChannel _channel = GrpcChannel.ForAddress("https://grpc.tripshare.example", new GrpcChannelOptions
+        private static readonly GrpcChannel _channel = GrpcChannel.ForAddress(Constants.GrpcSettings.GrpcAddress, new GrpcChannelOptions
         {
             HttpHandler = new GrpcWebHandler(new HttpClientHandler())
         });

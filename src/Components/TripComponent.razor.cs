@@ -29,7 +29,7 @@ namespace Sandal.WASM.Components
         /// One channel and client are shared by every instance of this component, using gRPC-Web
         /// over the browser's HTTP handler.
         /// </summary>
-        private static readonly GrpcChannel _channel = GrpcChannel.ForAddress("https://api.trip-planner.example", new GrpcChannelOptions
+        private static readonly GrpcChannel _channel = GrpcChannel.ForAddress(Constants.GrpcSettings.GrpcAddress, new GrpcChannelOptions
         {
             HttpHandler = new GrpcWebHandler(new HttpClientHandler())
         });

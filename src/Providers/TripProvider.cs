@@ -31,7 +31,7 @@ namespace Sandal.WASM.Providers
     {
         private static readonly GrpcChannel _channel =
 
-            GrpcChannel.ForAddress("https://grpc-service.example", new GrpcChannelOptions
+            GrpcChannel.ForAddress(Constants.GrpcSettings.GrpcAddress, new GrpcChannelOptions
             {
                 HttpHandler = new GrpcWebHandler(new HttpClientHandler())
             });

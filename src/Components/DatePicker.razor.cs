@@ -23,7 +23,7 @@ namespace Sandal.WASM.Components
     /// and report each click at once; Epoint 3 edits both and reports only when the done button is
     /// pressed.
     /// </summary>
-    public class DatePicker:LayoutComponentBase
+    public partial class DatePicker:LayoutComponentBase
     {
         [Parameter] public int Epoint { get; set; }
         [Parameter] public DateTime StartDate { get; set; }
