@@ -170,9 +170,9 @@ namespace Sandal.WASM.Components
                         {
                             date = clientTrip.StartDate;
                         }
-                        // _users is the same list object as TripInfo.Users. Removing the current
-                        // user here therefore also removes them from clientTrip.Users.
-                        _users = TripInfo.Users;
+                        // _users is a copy of TripInfo.Users, so removing the current user here
+                        // keeps them in clientTrip.Users, which every MutationTrip sends back.
+                        _users = TripInfo.Users.ToList();
                         _users.Remove(_users.Find(v => v.Id == _user.Id));
                         startdate = clientTrip.StartDate;
                         enddate = clientTrip.EndDate;

@@ -10,6 +10,7 @@ using System.Text.Json;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Microsoft.JSInterop;
+using Sandal.WASM.JsInteropClasses;
 
 namespace Sandal.WASM.Components
 {
@@ -27,6 +28,8 @@ namespace Sandal.WASM.Components
         public Action<string> OnRemoveItinerary { get; set; }
         [Parameter]
         public Action<ObjTrip> OnChangeOrder { get; set; }
+        [Inject]
+        private IJSRuntime JSRuntime { get; set; }
 
         private ClientDay clientDay;
         private ClientItinerary _itinerary;
@@ -37,6 +40,7 @@ namespace Sandal.WASM.Components
         private string dropClass = "";
 
         private string last = "last";
+        private ElementReference itiName;
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
@@ -100,7 +104,7 @@ namespace Sandal.WASM.Components
                     builder.AddAttribute(27, "style", "box-shadow: 0 0 0 4px " + t.UpdateColor);
                     // Entries can be dragged only in edit mode. Their drag start records the id
                     // that onChangeOrder moves.
-                    builder.AddAttribute(28, "draggable", CDay);
+                    builder.AddAttribute(28, "draggable", CDay ? "true" : "false");
                     builder.AddAttribute(29, "ondragstart", EventCallback.Factory.Create<DragEventArgs>(this, () => HandleDragStart(t.Id.ToString())));
 
                     // A non-empty Status marks an entry that someone is editing. For those
@@ -247,6 +251,8 @@ namespace Sandal.WASM.Components
                 builder.AddAttribute(103, "value", BindConverter.FormatValue(_itinerary.Name));
                 builder.AddAttribute(104, "onchange", EventCallback.Factory.CreateBinder(this, value => _itinerary.Name = value, _itinerary.Name));
                 builder.SetUpdatesAttributeName("value");
+                // Enter in this input saves through OnTripEnter, once EnterPress has been handed it.
+                builder.AddElementReferenceCapture(133, r => itiName = r);
                 builder.CloseElement();
 
                 builder.OpenElement(105, "div");
@@ -328,6 +334,14 @@ namespace Sandal.WASM.Components
             // The day is matched by exact DateTime equality with the cascaded date, so any
             // difference in the time part finds no day.
             clientDay = trip.Days.FirstOrDefault(b => b.Date == date);
+        }
+
+        protected override async Task OnAfterRenderAsync(bool firstRender)
+        {
+            if (clientDay.InputView)
+            {
+                await JSRuntime.EnterPress(itiName);
+            }
         }
 
         public void Dispose()

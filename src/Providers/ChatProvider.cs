@@ -80,8 +80,7 @@ namespace Sandal.WASM.Providers
                 // The local user's messages always get "sixth-type".
                 if (message.UserId == userid)
                 {
-                    // Compares the stored user name to a user id.
-                    if (last.user == userid)
+                    if (last.user == message.UserName)
                     {
                         last.type = "fifth-type";
                     }
@@ -93,7 +92,7 @@ namespace Sandal.WASM.Providers
                 {
                     // A run by the same other sender ends in "third-type"; the message before it
                     // becomes "second-type", or "fourth-type" when it already ended a run.
-                    if (last.user == message.UserId)
+                    if (last.user == message.UserName)
                     {
                         newM.type = "third-type";
                         if (last.type == "third-type")
