@@ -1,6 +1,7 @@
 extern alias stub;
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using Bunit;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
@@ -25,7 +26,7 @@ namespace Sandal.WASM.Tests
         }
 
         [Fact]
-        public void CreateATrip()
+        public async Task CreateATrip()
         {
             using var page = NewPage();
             var cut = page.Render<Index>();
@@ -35,11 +36,11 @@ namespace Sandal.WASM.Tests
             PickDay(cut, "15");
             cut.Find(".trip-date-end .select-date").Click();
             PickDay(cut, "17");
-            ClickText(cut, "button", "다음");
+            await ClickText(cut, "button", "다음");
             string id = cut.Find(".trip-link").TextContent.Replace("tripboard.example/trip/", "");
 
             Assert.Throws<MissingEventHandlerException>(() => cut.Find("#btn-disabled").Click());
-            ClickText(cut, "button", "URL복사");
+            await ClickText(cut, "button", "URL복사");
             Assert.Equal("tripboard.example/trip/" + id, page.JSInterop.VerifyInvoke("navigator.clipboard.writeText").Arguments.Single());
             cut.Find(".btn-wrap button").Click();
 
@@ -73,7 +74,7 @@ namespace Sandal.WASM.Tests
         }
 
         [Fact]
-        public void SendAReview()
+        public async Task SendAReview()
         {
             using var page = NewPage();
             var cut = page.Render<Review>();
@@ -84,7 +85,7 @@ namespace Sandal.WASM.Tests
             cut.Find("#communication-4").Click();
             cut.Find("textarea").Change("Good");
             cut.Find("input[type=text]").Change("me@example.com");
-            ClickText(cut, "button", "보내기");
+            await ClickText(cut, "button", "보내기");
 
             Eventually(() => Assert.Contains(_stub.Store.Reviews, m => m.Email == "me@example.com"));
             var review = _stub.Store.Reviews.Single(m => m.Email == "me@example.com");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Bunit;
 using Microsoft.AspNetCore.Components;
 using Sandal.WASM.Components;
@@ -114,7 +115,7 @@ namespace Sandal.WASM.Tests
         }
 
         [Fact]
-        public void DatePickerForAPeriodReportsOnlyOnDone()
+        public async Task DatePickerForAPeriodReportsOnlyOnDone()
         {
             using var ctx = new BunitContext();
             var picks = new List<PickRes>();
@@ -126,7 +127,7 @@ namespace Sandal.WASM.Tests
             Day(cut, "12").Click();
             Assert.Empty(picks);
 
-            StubServerFixture.ClickText(cut, "button", "완료");
+            await StubServerFixture.ClickText(cut, "button", "완료");
             Assert.Equal(new DateTime(2027, 9, 8), picks.Single()._sdate);
             Assert.Equal(new DateTime(2027, 9, 12), picks.Single()._edate);
         }

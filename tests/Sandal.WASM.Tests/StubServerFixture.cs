@@ -89,9 +89,9 @@ namespace Sandal.WASM.Tests
             }
         }
 
-        public static void ClickText<T>(IRenderedComponent<T> cut, string selector, string text) where T : Microsoft.AspNetCore.Components.IComponent
+        public static Task ClickText<T>(IRenderedComponent<T> cut, string selector, string text) where T : Microsoft.AspNetCore.Components.IComponent
         {
-            cut.FindAll(selector).First(e => e.TextContent.Trim() == text).Click();
+            return cut.FindAll(selector).First(e => e.TextContent.Trim() == text).ClickAsync(new());
         }
     }
 
