@@ -154,6 +154,7 @@ namespace Sandal.WASM.Tests
             var cut = ctx.Render<CascadingValue<DateTime>>(p => p.Add(c => c.Value, date)
                 .AddChildContent<TripList>(t => t.Add(l => l.trip, trip).Add(l => l.OnChangeOrder, o => orders.Add(o.Itineraries.ToArray()))));
             cut.Find("#edit-btn-normal").Click();
+            Assert.Equal("true", cut.Find(".itinerary-container").GetAttribute("draggable"));
             string[] Ids(params int[] order) => order.Select(i => items[i].Id.ToString()).ToArray();
 
             Drag(cut, 2, 0);
