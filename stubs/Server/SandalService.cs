@@ -1,5 +1,7 @@
 // The stand-in backend's methods: each does the real work on the in-memory store.
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Channels;
 using System.Threading.Tasks;
@@ -40,23 +42,7 @@ namespace Sandal.Stub
             {
                 if (!trip.Users.Contains(request.User.Id)) trip.Users.Add(request.User.Id);
             }
-            var stream = Channel.CreateUnbounded<ObjTrip>();
-            Store.Add(_store.TripStreams, request.TripId, stream, true);
-            try
-            {
-                SendTrip(request.TripId);
-                await foreach (var snapshot in stream.Reader.ReadAllAsync(context.CancellationToken))
-                {
-                    await responseStream.WriteAsync(snapshot);
-                }
-            }
-            catch (OperationCanceledException)
-            {
-            }
-            finally
-            {
-                Store.Add(_store.TripStreams, request.TripId, stream, false);
-            }
+            await Serve(_store.TripStreams, request.TripId, () => SendTrip(request.TripId), responseStream, context);
         }
 
         public override Task<Empty> MutationTrip(MutationTripReq request, ServerCallContext context)
@@ -112,23 +98,7 @@ namespace Sandal.Stub
         /// </summary>
         public override async Task ChatStream(ChatMessage request, IServerStreamWriter<ChatMessage> responseStream, ServerCallContext context)
         {
-            var stream = Channel.CreateUnbounded<ChatMessage>();
-            Store.Add(_store.ChatStreams, request.TripId, stream, true);
-            try
-            {
-                Store.Send(_store.ChatStreams, request.TripId, request);
-                await foreach (var message in stream.Reader.ReadAllAsync(context.CancellationToken))
-                {
-                    await responseStream.WriteAsync(message);
-                }
-            }
-            catch (OperationCanceledException)
-            {
-            }
-            finally
-            {
-                Store.Add(_store.ChatStreams, request.TripId, stream, false);
-            }
+            await Serve(_store.ChatStreams, request.TripId, () => Store.Send(_store.ChatStreams, request.TripId, request), responseStream, context);
         }
 
         public override Task<Empty> PostChat(ChatMessage request, ServerCallContext context)
@@ -149,6 +119,32 @@ namespace Sandal.Stub
             _store.Reviews.Enqueue(request);
             Console.WriteLine("UserFeedback: " + request);
             return Task.FromResult(Done);
+        }
+
+        /// <summary>
+        /// Opens a stream of the trip, runs onOpen, then writes what the stream receives until the
+        /// client goes away.
+        /// </summary>
+        private static async Task Serve<T>(ConcurrentDictionary<string, List<Channel<T>>> streams, string tripId, Action onOpen,
+            IServerStreamWriter<T> responseStream, ServerCallContext context)
+        {
+            var stream = Channel.CreateUnbounded<T>();
+            Store.Add(streams, tripId, stream, true);
+            try
+            {
+                onOpen();
+                await foreach (var message in stream.Reader.ReadAllAsync(context.CancellationToken))
+                {
+                    await responseStream.WriteAsync(message);
+                }
+            }
+            catch (OperationCanceledException)
+            {
+            }
+            finally
+            {
+                Store.Add(streams, tripId, stream, false);
+            }
         }
 
         /// <summary>
