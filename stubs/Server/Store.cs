@@ -21,18 +21,13 @@ namespace Sandal.Stub
         /// </summary>
         public static void Send<T>(ConcurrentDictionary<string, List<Channel<T>>> streams, string tripId, T message)
         {
-            foreach (var stream in Open(streams, tripId))
-            {
-                stream.Writer.TryWrite(message);
-            }
-        }
-
-        public static List<Channel<T>> Open<T>(ConcurrentDictionary<string, List<Channel<T>>> streams, string tripId)
-        {
             var list = streams.GetOrAdd(tripId, _ => new List<Channel<T>>());
             lock (list)
             {
-                return new List<Channel<T>>(list);
+                foreach (var stream in list)
+                {
+                    stream.Writer.TryWrite(message);
+                }
             }
         }
 

@@ -17,10 +17,6 @@ namespace Sandal.WASM.Tests
     [Collection("stub")]
     public class ChatTests
     {
-        public ChatTests(StubServerFixture stub)
-        {
-        }
-
         [Fact]
         public async Task EveryMemberReceivesEachMessageAndAnEmptyBoxSendsNothing()
         {

@@ -17,10 +17,6 @@ namespace Sandal.WASM.Tests
     {
         private static readonly DateTime Start = new DateTime(2027, 1, 10);
 
-        public TripPageTests(StubServerFixture stub)
-        {
-        }
-
         private static string[] Items(IRenderedComponent<Trip> cut) => cut.FindAll(".item-name").Select(e => e.TextContent).ToArray();
 
         /// <summary>
