@@ -27,10 +27,11 @@ namespace Sandal.WASM.Components
         CancellationTokenSource cts = new CancellationTokenSource();
 
         /// <summary>
-        /// Static, so every chat panel in the app shares one gRPC-Web channel and client.
+        /// Static, so every chat panel in the app shares one gRPC-Web channel and client. A
+        /// cancelled stream ends as a cancelled task, which the renderer ignores.
         /// </summary>
         static readonly GrpcChannel channel = GrpcChannel.ForAddress(Constants.GrpcSettings.GrpcAddress,
-            new GrpcChannelOptions { HttpHandler = new GrpcWebHandler(new HttpClientHandler()) });
+            new GrpcChannelOptions { HttpHandler = new GrpcWebHandler(new HttpClientHandler()), ThrowOperationCanceledOnCancellation = true });
 
         static readonly SandalgRpc.SandalgRpcClient _client = new SandalgRpc.SandalgRpcClient(channel);
 
@@ -141,6 +142,7 @@ namespace Sandal.WASM.Components
         {
             JsInteropClasses.ChatRoomService.OnResize -= BrowserHasResized;
             JsInteropClasses.ChatRoomService.OnClickSend -= SendMessage;
+            cts.Cancel();
         }
 
         String chatContainerHeight;

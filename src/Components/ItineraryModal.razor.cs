@@ -147,15 +147,14 @@ namespace Sandal.WASM.Components
             builder.OpenElement(42, "div");
             builder.AddAttribute(43, "class", "modal-icon-control-wrap item-wrap");
             // Each radio takes up to 10 sequence numbers (seq to seq+9), so 44 leaves the next
-            // free number at 54. Only the airplane radio is marked checked, whatever the current
-            // Type.
-            AddTransitRadio(builder, 44, "r-flight", "airplane", true, "em em-airplane", "AIRPLANE", "항공");
+            // free number at 54. The radio of the current Type is marked checked.
+            AddTransitRadio(builder, 44, "r-flight", "airplane", _itinerary.Type == "airplane", "em em-airplane", "AIRPLANE", "항공");
             builder.AddMarkupContent(54, "\r\n                        ");
-            AddTransitRadio(builder, 55, "r-train", "train", false, "em em-train2", "TRAIN", "기차");
+            AddTransitRadio(builder, 55, "r-train", "train", _itinerary.Type == "train", "em em-train2", "TRAIN", "기차");
             builder.AddMarkupContent(64, "\r\n                        ");
-            AddTransitRadio(builder, 65, "r-bus", "bus", false, "em em-oncoming_bus", "ONCOMING BUS", "버스");
+            AddTransitRadio(builder, 65, "r-bus", "bus", _itinerary.Type == "bus", "em em-oncoming_bus", "ONCOMING BUS", "버스");
             builder.AddMarkupContent(74, "\r\n                        ");
-            AddTransitRadio(builder, 75, "r-others", "others", false, "em em-athletic_shoe", "ATHLETIC SHOE", "기타");
+            AddTransitRadio(builder, 75, "r-others", "others", _itinerary.Type == "others", "em em-athletic_shoe", "ATHLETIC SHOE", "기타");
             builder.CloseElement();
             builder.CloseElement();
             builder.CloseElement();
@@ -269,7 +268,7 @@ namespace Sandal.WASM.Components
             builder.AddMarkupContent(228, "<span class=\"datetime-seperator\">|</span>");
             if (!_itinerary.NeedTime)
             {
-                AddTimeSelect(builder, 229, "select-date", itinerary.EndTime, value => itinerary.EndTime = value);
+                AddTimeSelect(builder, 229, "select-time", itinerary.EndTime, value => itinerary.EndTime = value);
             }
             builder.CloseElement();
             builder.CloseElement();
@@ -315,8 +314,7 @@ namespace Sandal.WASM.Components
             builder.AddAttribute(seq + 3, "type", "radio");
             builder.AddAttribute(seq + 4, "name", "transit");
             builder.AddAttribute(seq + 5, "id", id);
-            // Only Type changes here. Icon keeps its current value until OnParametersSet runs
-            // again.
+            // Only Type changes here. Icon keeps its current value.
             builder.AddAttribute(seq + 6, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, new Action(() => onClickChangeType(type))));
             int next = seq + 7;
             if (isChecked)
@@ -434,9 +432,9 @@ namespace Sandal.WASM.Components
         }
 
         /// <summary>
-        /// This runs on every parameter update, including re-renders of the parent. Each run resets
-        /// Icon from Type and overwrites any icon picked in the dialog. Unknown types get a random
-        /// icon from the first 11 entries of _esv.
+        /// This runs on every parameter update, including re-renders of the parent. An entry with
+        /// no icon yet gets the default of its Type; a stored or picked icon is kept. Unknown types
+        /// get a random icon from the first 11 entries of _esv.
         /// </summary>
         protected override void OnParametersSet()
         {
@@ -445,6 +443,7 @@ namespace Sandal.WASM.Components
             Random rnd = new Random();
             itinerary = _itinerary;
 
+            if (!string.IsNullOrEmpty(_itinerary.Icon)) return;
             switch(_itinerary.Type)
             {
                 case "airplane" :
@@ -482,8 +481,7 @@ namespace Sandal.WASM.Components
         }
         void ocClickIcon(string e)
         {
-            // Icon is set on the shared object, so it takes effect without a save. It lasts only
-            // until the next OnParametersSet reset.
+            // Icon is set on the shared object, so it takes effect without a save.
             itinerary.Icon = e;
             iModal = false;
         }

@@ -14,7 +14,7 @@ using System.Threading.Tasks;
 
 namespace Sandal.WASM.Components
 {
-    public partial class TripC : ComponentBase
+    public partial class TripC : ComponentBase, IDisposable
     {
         [CascadingParameter] ClientUser _user { get; set; }
 
@@ -28,11 +28,12 @@ namespace Sandal.WASM.Components
 
         /// <summary>
         /// The channel and client are static, so every instance of this component shares one
-        /// connection.
+        /// connection. A cancelled stream ends as a cancelled task, which the renderer ignores.
         /// </summary>
         private static readonly GrpcChannel _channel = GrpcChannel.ForAddress(Constants.GrpcSettings.GrpcAddress, new GrpcChannelOptions
         {
-            HttpHandler = new GrpcWebHandler(new HttpClientHandler())
+            HttpHandler = new GrpcWebHandler(new HttpClientHandler()),
+            ThrowOperationCanceledOnCancellation = true
         });
 
         private static readonly SandalgRpc.SandalgRpcClient client = new SandalgRpc.SandalgRpcClient(_channel);
@@ -183,6 +184,14 @@ namespace Sandal.WASM.Components
             }
         }
 
+        /// <summary>
+        /// Leaving the page closes the trip stream.
+        /// </summary>
+        public void Dispose()
+        {
+            cts.Cancel();
+        }
+
         private void ClickDate(DateTime _date)
         {
             date = _date;
@@ -246,8 +255,8 @@ namespace Sandal.WASM.Components
         }
 
         /// <summary>
-        /// Itineraries whose date falls outside the new range are recreated under a new id. This
-        /// applies whether they fall before or after it, and they land on the new start date. Those
+        /// Itineraries whose date falls outside the new range are recreated under a new id. Those
+        /// before it land on the new start date and those after it on the new end date. Those
         /// inside the range keep their id. Each one keeps its position in the trip's itinerary
         /// order.
         /// </summary>
@@ -289,7 +298,7 @@ namespace Sandal.WASM.Components
                 else if (i.Date > date._edate)
                 {
                     var newI = SandalConvert.ConvertItinerary(i);
-                    newI.Date = date._sdate.ToString("yyyy-MM-dd");
+                    newI.Date = date._edate.ToString("yyyy-MM-dd");
                     newI.Id = Guid.NewGuid().ToString();
 
                     await client.MuTationItineraryAsync(new MutationItineraryReq()

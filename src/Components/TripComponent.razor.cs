@@ -21,17 +21,19 @@ namespace Sandal.WASM.Components
     /// Trip page component that renders by hand through BuildRenderTree and keeps clientTrip in
     /// step with the server stream opened on first render.
     /// </summary>
-    public class TripComponent : ComponentBase
+    public class TripComponent : ComponentBase, IDisposable
     {
         private const string ShareLinkBase = "trip-planner.example/trip/";
 
         /// <summary>
         /// One channel and client are shared by every instance of this component, using gRPC-Web
-        /// over the browser's HTTP handler.
+        /// over the browser's HTTP handler. A cancelled stream ends as a cancelled task, which the
+        /// renderer ignores.
         /// </summary>
         private static readonly GrpcChannel _channel = GrpcChannel.ForAddress(Constants.GrpcSettings.GrpcAddress, new GrpcChannelOptions
         {
-            HttpHandler = new GrpcWebHandler(new HttpClientHandler())
+            HttpHandler = new GrpcWebHandler(new HttpClientHandler()),
+            ThrowOperationCanceledOnCancellation = true
         });
         private static readonly SandalgRpc.SandalgRpcClient client = new SandalgRpc.SandalgRpcClient(_channel);
 
@@ -392,6 +394,14 @@ namespace Sandal.WASM.Components
             InputUserName = _user.Name;
         }
 
+        /// <summary>
+        /// Leaving the page closes the trip stream.
+        /// </summary>
+        public void Dispose()
+        {
+            cts.Cancel();
+        }
+
         protected override async Task OnAfterRenderAsync(bool firstRender)
         {
             if (firstRender)
@@ -574,7 +584,7 @@ namespace Sandal.WASM.Components
                 else if(itinerary.Date > date._edate)
                 {
                     ObjItinerary itres = SandalConvert.ConvertItinerary(itinerary);
-                    itres.Date = date._sdate.ToString("yyyy-MM-dd");
+                    itres.Date = date._edate.ToString("yyyy-MM-dd");
                     itres.Id = Guid.NewGuid().ToString();
                     await client.MuTationItineraryAsync(new MutationItineraryReq
                     {

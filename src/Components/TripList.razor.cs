@@ -34,7 +34,7 @@ namespace Sandal.WASM.Components
         private ClientDay clientDay;
         private ClientItinerary _itinerary;
         private String draggedItinerary;
-        private String droppedItinerary;
+        private String droppedItinerary = "";
         private static event Func<Task> OnClickSave;
         private bool CDay = false;
         private string dropClass = "";
@@ -301,13 +301,16 @@ namespace Sandal.WASM.Components
 
         /// <summary>
         /// Called from JavaScript. It fires the shared static event, so it saves the pending entry
-        /// of every TripList currently subscribed. When none are subscribed, the null-conditional
-        /// leaves nothing to await.
+        /// of every TripList currently subscribed and awaits each handler. When none are
+        /// subscribed, it does nothing.
         /// </summary>
         [JSInvokable]
         public static async Task OnTripEnter()
         {
-            await OnClickSave?.Invoke();
+            foreach (Func<Task> save in OnClickSave?.GetInvocationList() ?? Array.Empty<Delegate>())
+            {
+                await save();
+            }
         }
 
         protected override void OnParametersSet()

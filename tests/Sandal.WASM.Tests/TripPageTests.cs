@@ -16,6 +16,9 @@ namespace Sandal.WASM.Tests
     public class TripPageTests
     {
         private static readonly DateTime Start = new DateTime(2027, 1, 10);
+        private readonly StubServerFixture _stub;
+
+        public TripPageTests(StubServerFixture stub) => _stub = stub;
 
         private static string[] Items(IRenderedComponent<Trip> cut) => cut.FindAll(".item-name").Select(e => e.TextContent).ToArray();
 
@@ -70,7 +73,7 @@ namespace Sandal.WASM.Tests
         }
 
         [Fact]
-        public async Task ChangeThePeriodMovesItinerariesOutsideItToTheNewStart()
+        public async Task ChangeThePeriodMovesALaterItineraryToTheNewEnd()
         {
             string id = await CreateTrip("Jeju", Start, Start.AddDays(2));
             using var a = NewPage();
@@ -90,6 +93,8 @@ namespace Sandal.WASM.Tests
 
             pa.WaitForAssertion(() => Assert.Equal(2, pa.FindAll(".trip-date-item").Count), Wait);
             Assert.Equal("1/10", pa.Find("#selected").TextContent);
+            Assert.Empty(Items(pa));
+            await pa.FindAll(".trip-date-item button")[1].ClickAsync(new());
             Assert.Equal(new[] { "Late" }, Items(pa));
         }
 
@@ -142,6 +147,7 @@ namespace Sandal.WASM.Tests
         public async Task AddAnItineraryWithSaveAndWithEnter()
         {
             string id = await CreateTrip("Jeju", Start, Start);
+            await TripList.OnTripEnter();
             using var a = NewPage();
             var pa = OpenTrip(a, id);
             await AddItinerary(pa, "Museum");
@@ -187,6 +193,20 @@ namespace Sandal.WASM.Tests
             await pa.Find("button.add-item").ClickAsync(new());
             await pa.Find(".input-button.transit").ClickAsync(new());
             Assert.Equal("em em-airplane", pa.Find("#modal-airplane .icon-select-wrap i").ClassName);
+            Assert.True(pa.Find("#r-flight").HasAttribute("checked"));
+            await pa.Find("#r-train").ClickAsync(new());
+            await pa.Find(".icon-select-wrap .item-wrap").ClickAsync(new());
+            string icon = pa.FindAll(".icon-set i")[11].ClassName;
+            await pa.FindAll(".icon-set")[11].ClickAsync(new());
+            await pa.Find(".modal-first-name input").ChangeAsync("Ferry");
+            await pa.Find(".edit-item-save-btn").ClickAsync(new());
+            pa.WaitForAssertion(() => Assert.Contains("Ferry", Items(pa)), Wait);
+
+            await pa.FindAll(".itinerary-btn-more")[2].ClickAsync(new());
+            pa.WaitForAssertion(() => Assert.NotEmpty(pa.FindAll(".modal-wrap")), Wait);
+            Assert.Equal(icon, pa.Find("#modal-train .icon-select-wrap i").ClassName);
+            Assert.True(pa.Find("#r-train").HasAttribute("checked"));
+            Assert.False(pa.Find("#r-flight").HasAttribute("checked"));
         }
 
         [Fact]
@@ -199,6 +219,9 @@ namespace Sandal.WASM.Tests
             foreach (var name in new[] { "One", "Two", "Three" }) await AddItinerary(pa, name);
             await pa.Find("#edit-btn-normal").ClickAsync(new());
 
+            await pa.FindAll(".itinerary-container")[1].DragStartAsync(new());
+            await pa.FindAll(".dragzone")[1].DragEnterAsync(new());
+            await pa.FindAll(".dragzone")[1].DropAsync(new());
             await pa.FindAll(".itinerary-container")[2].DragStartAsync(new());
             await pa.FindAll(".dragzone")[0].DragEnterAsync(new());
             await pa.FindAll(".dragzone")[0].DropAsync(new());
@@ -207,6 +230,20 @@ namespace Sandal.WASM.Tests
 
             await pa.FindAll(".itinerary-btn-delete")[1].ClickAsync(new());
             pb.WaitForAssertion(() => Assert.Equal(new[] { "Three", "Two" }, Items(pb)), Wait);
+        }
+
+        [Fact]
+        public async Task LeavingThePageClosesItsStreams()
+        {
+            string id = await CreateTrip("Jeju", Start, Start);
+            using var a = NewPage();
+            OpenTrip(a, id);
+            Eventually(() => Assert.Single(_stub.Store.ChatStreams[id]));
+            Assert.Single(_stub.Store.TripStreams[id]);
+
+            await a.DisposeComponentsAsync();
+            Eventually(() => Assert.Empty(_stub.Store.TripStreams[id]));
+            Eventually(() => Assert.Empty(_stub.Store.ChatStreams[id]));
         }
     }
 }
