@@ -107,11 +107,11 @@ namespace Sandal.WASM.Components
         /// Returns week rows from Sunday to Saturday, padded with blank cells that carry
         /// DateTime.MinValue.
         /// </summary>
-        private async Task<List<PickerLine>> GetPickerLines(int ojbY, int objM)
+        private async Task<List<PickerLine>> GetPickerLines(int year, int month)
         {
             // Parsing "year.month.1" depends on the current culture accepting dot-separated dates.
-            DateTime d = DateTime.Parse(ojbY.ToString() + '.' + objM.ToString() + '.' + "1");
-            int days = DateTime.DaysInMonth(ojbY, objM);
+            DateTime d = DateTime.Parse(year.ToString() + '.' + month.ToString() + '.' + "1");
+            int days = DateTime.DaysInMonth(year, month);
             DayOfWeek dayOfWeek = DayOfWeek.Sunday;
             int n = 0;
             List<PickerLine> dayresults = new List<PickerLine> { };
@@ -123,9 +123,9 @@ namespace Sandal.WASM.Components
                 dayresults[0].pickerDates.Add(new PickerDate());
             }
             dayresults[0].pickerDates.Add(new PickerDate(d));
-            string ddd2 = ojbY.ToString() + '.' + objM.ToString() + '.' + days.ToString();
+            string lastDay = year.ToString() + '.' + month.ToString() + '.' + days.ToString();
             // Steps through the last day of the month and opens a new row at each Sunday.
-            while (d < Convert.ToDateTime(ddd2))
+            while (d < Convert.ToDateTime(lastDay))
             {
                 d = d.AddDays(1);
                 if (d.DayOfWeek == DayOfWeek.Sunday)

@@ -36,13 +36,13 @@ namespace Sandal.WASM.Components
         /// <summary>
         /// Built once and shared by every instance. Every time select lists exactly these options.
         /// </summary>
-        static readonly List<TimeOptionValue> _tsv = TimeOptionValue.TimeOptions();
+        static readonly List<TimeOptionValue> _timeOptions = TimeOptionValue.TimeOptions();
 
         /// <summary>
         /// Shared icon choices. OnParametersSet picks from indices 0 to 10, so this list needs at
         /// least 11 entries.
         /// </summary>
-        static readonly List<string> _esv = EmojiOptionValue.EmojiOptions();
+        static readonly List<string> _emojiOptions = EmojiOptionValue.EmojiOptions();
 
         /// <summary>
         /// Set to the same reference as _itinerary, not a copy. Writes through either field change
@@ -112,13 +112,13 @@ namespace Sandal.WASM.Components
                     builder.OpenElement(28, "ul");
                     // Every option shares sequence numbers 29 to 33. Repeating a sequence inside a
                     // loop is allowed, and the diff matches the options by position.
-                    foreach (string emoji in _esv)
+                    foreach (string emoji in _emojiOptions)
                     {
                         builder.OpenElement(29, "button");
                         builder.AddAttribute(30, "class", "icon-set");
                         // The lambda captures the loop variable. A foreach variable is fresh on
                         // each pass, so each button keeps its own emoji.
-                        builder.AddAttribute(31, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, new Action(() => ocClickIcon(emoji))));
+                        builder.AddAttribute(31, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, new Action(() => onClickIcon(emoji))));
                         builder.OpenElement(32, "i");
                         builder.AddAttribute(33, "class", emoji);
                         builder.CloseElement();
@@ -421,7 +421,7 @@ namespace Sandal.WASM.Components
             builder.AddAttribute(seq++, "value", BindConverter.FormatValue<TimeSpan>(value));
             builder.AddAttribute(seq++, "onchange", EventCallback.Factory.CreateBinder<TimeSpan>(this, setter, value));
             builder.SetUpdatesAttributeName("value");
-            foreach (TimeOptionValue option in _tsv)
+            foreach (TimeOptionValue option in _timeOptions)
             {
                 builder.OpenElement(seq, "option");
                 builder.AddAttribute(seq + 1, "value", option.timeValue);
@@ -434,7 +434,7 @@ namespace Sandal.WASM.Components
         /// <summary>
         /// This runs on every parameter update, including re-renders of the parent. An entry with
         /// no icon yet gets the default of its Type; a stored or picked icon is kept. Unknown types
-        /// get a random icon from the first 11 entries of _esv.
+        /// get a random icon from the first 11 entries of _emojiOptions.
         /// </summary>
         protected override void OnParametersSet()
         {
@@ -463,7 +463,7 @@ namespace Sandal.WASM.Components
                     break;
                 default :
                     // The upper bound of Next is exclusive, so this picks an index from 0 to 10.
-                    _itinerary.Icon = _esv[rnd.Next(0,11)];
+                    _itinerary.Icon = _emojiOptions[rnd.Next(0,11)];
                     break;
             }
         }
@@ -479,7 +479,7 @@ namespace Sandal.WASM.Components
             // Always reports false, so the handler can tell a cancel apart.
             OnItiCancle?.Invoke(false);
         }
-        void ocClickIcon(string e)
+        void onClickIcon(string e)
         {
             // Icon is set on the shared object, so it takes effect without a save.
             itinerary.Icon = e;

@@ -400,8 +400,8 @@ namespace Sandal.WASM.Components
                 Trip = SandalConvert.ConvertTrip(clientTrip)
             };
 
-            var boo = itineraries.Find(y => y.Id == itinerary.Id);
-            if (boo != null)
+            var cached = itineraries.Find(y => y.Id == itinerary.Id);
+            if (cached != null)
             {
                 // IndexOf must find the old id here, since RemoveAt throws on -1.
                 int i = req.Trip.Itineraries.IndexOf(itinerary.Id.ToString());
@@ -442,12 +442,12 @@ namespace Sandal.WASM.Components
         private async Task onCancel(bool e)
         {
             Modal = e;
-            var d = itineraries.Find(b => b.Id == _itinerary.Id);
-            if (d != null)
+            var cached = itineraries.Find(b => b.Id == _itinerary.Id);
+            if (cached != null)
             {
-                d.Status = "";
-                d.UpdateUser = "";
-                d.UpdateColor = "rgba(255, 255, 255, 0)";
+                cached.Status = "";
+                cached.UpdateUser = "";
+                cached.UpdateColor = "rgba(255, 255, 255, 0)";
                 MutationTripReq req = new MutationTripReq()
                 {
                     User = _user.Id.ToString(),
@@ -481,14 +481,14 @@ namespace Sandal.WASM.Components
         {
             _itinerary = itinerary;
             Modal = true;
-            var f = itineraries.Find(b => b.Id == itinerary.Id);
-            if (f != null)
+            var cached = itineraries.Find(b => b.Id == itinerary.Id);
+            if (cached != null)
             {
-                f.Status = "editing";
+                cached.Status = "editing";
                 // This string follows the "<id>/<color>/<name>" form that the stream handler
                 // splits by position.
-                f.UpdateUser = itinerary.Id.ToString() + "/" + _user.Color + "/" + _user.Name;
-                f.UpdateColor = "box-shadow: 0 0 0 4px " + _user.Color;
+                cached.UpdateUser = itinerary.Id.ToString() + "/" + _user.Color + "/" + _user.Name;
+                cached.UpdateColor = "box-shadow: 0 0 0 4px " + _user.Color;
                 MutationTripReq req = new MutationTripReq()
                 {
                     User = _user.Id.ToString(),

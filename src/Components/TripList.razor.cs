@@ -372,9 +372,9 @@ namespace Sandal.WASM.Components
             _itinerary.UpdateColor = "rgba(255, 255, 255, 0)";
         }
 
-        private void HandleDragStart(String selectedItinerar)
+        private void HandleDragStart(String selectedItinerary)
         {
-            draggedItinerary = selectedItinerar;
+            draggedItinerary = selectedItinerary;
         }
 
         /// <summary>

@@ -16,25 +16,25 @@ namespace Sandal.WASM.Pages
         /// <summary>
         /// Values 1 to 3 come from the gender radios in markup order.
         /// </summary>
-        private void onClickGenderBtn(int obj)
+        private void onClickGenderBtn(int value)
         {
-            message.Gender = obj;
+            message.Gender = value;
         }
-        private void onClickAgeBtn(int obj)
+        private void onClickAgeBtn(int value)
         {
-            message.Age = obj;
+            message.Age = value;
         }
-        private void onClickTypeBtn(int obj)
+        private void onClickTypeBtn(int value)
         {
-            message.Type = obj;
+            message.Type = value;
         }
-        private void onClickPlanBtn(int obj)
+        private void onClickPlanBtn(int value)
         {
-            message.Plan = obj;
+            message.Plan = value;
         }
-        private void onClickCommunicationBtn(int obj)
+        private void onClickCommunicationBtn(int value)
         {
-            message.Communication = obj;
+            message.Communication = value;
         }
         private void onClickSend()
         {

@@ -41,7 +41,7 @@ namespace Sandal.WASM.Pages
             StateHasChanged();
         }
         // 임시 닉네임
-        string[] tesm = new string[] {"속고 속이는 ", "오늘만 사는 ", "카페인 과다 ", "정신줄 놓은 ",
+        string[] nicknames = new string[] {"속고 속이는 ", "오늘만 사는 ", "카페인 과다 ", "정신줄 놓은 ",
                 "쉬지 않고 뛰는 ", "한없이 바쁜 ", "퇴근 못하는 ", "보고도 모르는 ", "떠나고 싶은 ",
                 "하와이 셔츠 입은 ", "선크림 바른 ", "출근 중인 ", "퇴근하고 싶은 ", "바다가 좋은 ",
                 "꼼꼼한 ", "세계일주 중인 ", "귀여운 ", "사랑스러운 ", "목마른 ", "배부른 ",
@@ -56,7 +56,7 @@ namespace Sandal.WASM.Pages
             Random random = new Random();
             // The upper bound of Random.Next is exclusive, so the nickname index stays in range
             // and the icon is 0 to 19.
-            _user = new ClientUser(Guid.NewGuid(), tesm[random.Next(0, tesm.Length)], random.Next(0, 20));
+            _user = new ClientUser(Guid.NewGuid(), nicknames[random.Next(0, nicknames.Length)], random.Next(0, 20));
 
         }
     }

@@ -27,10 +27,10 @@ namespace Sandal.WASM.Providers
         {
 
             // Replacing in place keeps the member's position in the list.
-            ClientUser fu = QueryUser(user.Id);
-            if (fu != null)
+            ClientUser existing = QueryUser(user.Id);
+            if (existing != null)
             {
-                int i = this.users.IndexOf(fu);
+                int i = this.users.IndexOf(existing);
                 this.users.RemoveAt(i);
                 this.users.Insert(i, user);
             }
