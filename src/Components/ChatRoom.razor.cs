@@ -105,9 +105,9 @@ namespace Sandal.WASM.Components
                 // or the token is cancelled.
                 while (await call.ResponseStream.MoveNext(cts.Token))
                 {
-                    var entries = call.ResponseStream.Current;
+                    var message = call.ResponseStream.Current;
 
-                    ChatRoomService.InsertChat(entries, _tripId, _user.Id.ToString());
+                    ChatRoomService.InsertChat(message, _tripId, _user.Id.ToString());
 
                     await ChatRoomService.RenderChat(ChatRoomService.GetMessages(_tripId));
                     await ChatRoomService.ScrollBottom();
@@ -126,15 +126,13 @@ namespace Sandal.WASM.Components
             objChat.UserName = _user.Name;
             objChat.UserIcon = _user.Icon;
 
-            var _objChat = objChat;
-
             inputValue = await JSRuntime.InvokeAsync<string>("getChatValue");
             // An empty text box sends nothing, but whitespace-only text is still posted.
             if (inputValue != "")
             {
-                _objChat.Message = inputValue;
-                _objChat.UpdateTime = DateTime.UtcNow.ToString();
-                await _client.PostChatAsync(_objChat);
+                objChat.Message = inputValue;
+                objChat.UpdateTime = DateTime.UtcNow.ToString();
+                await _client.PostChatAsync(objChat);
             }
         }
 

@@ -360,7 +360,7 @@ namespace Sandal.WASM.Components
                 inner.AddAttribute(172, "trip", clientTrip);
                 // The delegates are async void wrappers, so errors from the server calls are not
                 // seen by the child component.
-                inner.AddAttribute(173, "OnRemoveItinerary", new Action<string>(async kd => await onRemoveItinerary(kd.ToString())));
+                inner.AddAttribute(173, "OnRemoveItinerary", new Action<string>(async itineraryId => await onRemoveItinerary(itineraryId)));
                 inner.AddAttribute(174, "OnItiSave", new Action<ClientItinerary>(async e => await onItiSave(e)));
                 inner.AddAttribute(175, "OnItiDetail", new Action<ClientItinerary>(e => onItiDetail(e)));
                 inner.CloseComponent();
@@ -410,7 +410,7 @@ namespace Sandal.WASM.Components
                 TripStreamReq streamreq = new TripStreamReq
                 {
                     User = user,
-                    TripId = (_tripId)
+                    TripId = _tripId
                 };
                 // The call stays open for the life of this first render pass; each message on the
                 // stream is a full snapshot of the trip, and the loop ends only when the server
@@ -424,7 +424,7 @@ namespace Sandal.WASM.Components
                     // from those caches would give a null entry there.
                     await CheckItineraries(tripres.Itineraries.ToList());
                     await CheckUsers(tripres.Users.ToList());
-                    ClientTrip tmptrip = new ClientTrip
+                    ClientTrip tripInfo = new ClientTrip
                     {
                         Id = System.Guid.Parse(tripres.Id),
                         Name = tripres.Name,
@@ -436,12 +436,12 @@ namespace Sandal.WASM.Components
                     // Days are counted on the date part only, so a trip from 2021-03-01 to
                     // 2021-03-03 gives len 2 and three day tabs (i = 0, 1, 2) whatever the times
                     // of day.
-                    int len = (tmptrip.EndDate.Date - tmptrip.StartDate.Date).Days;
+                    int len = (tripInfo.EndDate.Date - tripInfo.StartDate.Date).Days;
                     for (int i = 0; i <= len; i++)
                     {
-                        tmptrip.Days.Add(new ClientDay
+                        tripInfo.Days.Add(new ClientDay
                         {
-                            Date = tmptrip.StartDate.Date.AddDays(i),
+                            Date = tripInfo.StartDate.Date.AddDays(i),
                             InputView = false,
                             Itineraries = new List<ClientItinerary>()
                         });
@@ -452,16 +452,16 @@ namespace Sandal.WASM.Components
                         // Each itinerary is placed under the day whose date equals its Date
                         // exactly, so an itinerary date that falls outside the trip's days finds
                         // no day here.
-                        tmptrip.Days.FirstOrDefault(x => x.Date == itinerary.Date).Itineraries.Add(itinerary);
+                        tripInfo.Days.FirstOrDefault(x => x.Date == itinerary.Date).Itineraries.Add(itinerary);
                     }
 
                     for (int i = 0; i < tripres.Users.Count; i++)
                     {
                         ClientUser clientUser = users.Find(x => x.Id == System.Guid.Parse(tripres.Users[i]));
-                        tmptrip.Users.Add(clientUser);
+                        tripInfo.Users.Add(clientUser);
                     }
 
-                    clientTrip = tmptrip;
+                    clientTrip = tripInfo;
                     // The selected day is kept across snapshots and is moved to the first day only
                     // when it falls outside the new range; the default DateTime of the first
                     // snapshot is before any start date, so it always lands on StartDate then.
@@ -498,10 +498,10 @@ namespace Sandal.WASM.Components
             }
             // The query is sent even when every id was already cached, in which case the request
             // carries an empty list.
-            QueryItinerariesRes itiserRes = await client.QueryItinerariesAsync(req);
-            for(int i =0; i < itiserRes.Itineraries.Count; i++)
+            QueryItinerariesRes res = await client.QueryItinerariesAsync(req);
+            for(int i =0; i < res.Itineraries.Count; i++)
             {
-                itineraries.Add(SandalConvert.ConvertItinerary(itiserRes.Itineraries[i]));
+                itineraries.Add(SandalConvert.ConvertItinerary(res.Itineraries[i]));
             }
 
         }
@@ -557,13 +557,13 @@ namespace Sandal.WASM.Components
             // are parsed from.
             tripreq.Trip.StartDate = date._sdate.ToString("yyyy-MM-dd");
             tripreq.Trip.EndDate = date._edate.ToString("yyyy-MM-dd");
-            ObjTrip temp = SandalConvert.ConvertTrip(clientTrip);
-            tripreq.Trip.Id = temp.Id;
-            tripreq.Trip.Name = temp.Name;
-            tripreq.Trip.Users.AddRange(temp.Users);
+            ObjTrip trip = SandalConvert.ConvertTrip(clientTrip);
+            tripreq.Trip.Id = trip.Id;
+            tripreq.Trip.Name = trip.Name;
+            tripreq.Trip.Users.AddRange(trip.Users);
             // Every itinerary of the trip is checked against the newly picked range before the
             // trip itself is saved.
-            foreach (var item in temp.Itineraries)
+            foreach (var item in trip.Itineraries)
             {
                 ClientItinerary itinerary = itineraries.Find(x => x.Id == System.Guid.Parse(item));
                 // An itinerary before the new start is saved again under a fresh id with the start
@@ -618,12 +618,12 @@ namespace Sandal.WASM.Components
             // The edit box closes before the save call, and the shown name updates only when the
             // next stream snapshot arrives.
             CName = false;
-            ObjTrip temp = SandalConvert.ConvertTrip(clientTrip);
-            temp.Name = InputTripName;
+            ObjTrip trip = SandalConvert.ConvertTrip(clientTrip);
+            trip.Name = InputTripName;
             MutationTripReq req = new MutationTripReq
             {
                 User = _user.Id.ToString(),
-                Trip = temp
+                Trip = trip
             };
             await client.MutationTripAsync(req);
         }
@@ -678,14 +678,14 @@ namespace Sandal.WASM.Components
         }
         async Task onRemoveItinerary(string itinerary)
         {
-            ObjTrip temp = SandalConvert.ConvertTrip(clientTrip);
+            ObjTrip trip = SandalConvert.ConvertTrip(clientTrip);
             // The id is removed only from the trip's list; the itinerary itself stays in the local
             // cache and no itinerary call is made.
-            temp.Itineraries.Remove(itinerary);
+            trip.Itineraries.Remove(itinerary);
             MutationTripReq req = new MutationTripReq
             {
                 User = _user.Id.ToString(),
-                Trip = temp
+                Trip = trip
             };
             await client.MutationTripAsync(req);
         }

@@ -318,8 +318,8 @@ namespace Sandal.WASM.Pages
             StateHasChanged();
         }
         /// <summary>
-        /// The copied text must match the link shown at 161–162. Both are built from TripLinkBase
-        /// followed by the Id.
+        /// The copied text must match the link shown in the link modal. Both are built from
+        /// TripLinkBase followed by the Id.
         /// </summary>
         private async System.Threading.Tasks.Task CopyToClipboard()
         {

@@ -73,7 +73,7 @@ namespace Sandal.WASM.Providers
                 icon = message.UserIcon,
                 color = _icons[message.UserIcon],
                 message = message.Message,
-                time = (DateTime.Parse(message.UpdateTime).ToString("HH:mm"))
+                time = DateTime.Parse(message.UpdateTime).ToString("HH:mm")
             };
             if (assignedMessages.Count > 0)
             {
